@@ -1960,7 +1960,7 @@ namespace HEICConverter
 												// Open watermark file and change its opacity
 												using (MagickImage image1 = new MagickImage(WaterMarkFileName1))
 												{
-													image.Composite(image1, image.Width / 2 - image1.Width / 2, image.Height / 2 - image1.Height / 2, CompositeOperator.Over);
+													image.Composite(image1, (int)image.Width / 2 - (int)image1.Width / 2, (int)image.Height / 2 - (int)image1.Height / 2, CompositeOperator.Over);
 													image1.Evaluate(Channels.Alpha, EvaluateOperator.Divide, 4);
 												}
 
@@ -2146,7 +2146,7 @@ namespace HEICConverter
 												// Open watermark file and change its opacity
 												using (MagickImage image1 = new MagickImage(WaterMarkFileName1))
 												{
-													image.Composite(image1, image.Width / 2 - image1.Width / 2, image.Height / 2 - image1.Height / 2, CompositeOperator.Over);
+													image.Composite(image1, (int)image.Width / 2 - (int)image1.Width / 2, (int)image.Height / 2 - (int)image1.Height / 2, CompositeOperator.Over);
 													image1.Evaluate(Channels.Alpha, EvaluateOperator.Divide, 4);
 												}
 												image.Write(tempDesDir);
@@ -2340,7 +2340,7 @@ namespace HEICConverter
 												// Open watermark file and change its opacity
 												using (MagickImage image1 = new MagickImage(WaterMarkFileName1))
 												{
-													image.Composite(image1, image.Width / 2 - image1.Width / 2, image.Height / 2 - image1.Height / 2, CompositeOperator.Over);
+													image.Composite(image1, (int)image.Width / 2 - (int)image1.Width / 2, (int)image.Height / 2 - (int)image1.Height / 2, CompositeOperator.Over);
 													image1.Evaluate(Channels.Alpha, EvaluateOperator.Divide, 4);
 												}
 												image.Write(tempDesDir);
@@ -2527,7 +2527,7 @@ namespace HEICConverter
 												// Open watermark file and change its opacity
 												using (MagickImage image1 = new MagickImage(WaterMarkFileName1))
 												{
-													image.Composite(image1, image.Width / 2 - image1.Width / 2, image.Height / 2 - image1.Height / 2, CompositeOperator.Over);
+													image.Composite(image1, (int)image.Width / 2 - (int)image1.Width / 2, (int)image.Height / 2 - (int)image1.Height / 2, CompositeOperator.Over);
 													image1.Evaluate(Channels.Alpha, EvaluateOperator.Divide, 4);
 												}
 												image.Write(tempDesDir);
@@ -2717,7 +2717,7 @@ namespace HEICConverter
 												// Open watermark file and change its opacity
 												using (MagickImage image1 = new MagickImage(WaterMarkFileName1))
 												{
-													image.Composite(image1, image.Width / 2 - image1.Width / 2, image.Height / 2 - image1.Height / 2, CompositeOperator.Over);
+													image.Composite(image1, (int)image.Width / 2 - (int)image1.Width / 2, (int)image.Height / 2 - (int)image1.Height / 2, CompositeOperator.Over);
 													image1.Evaluate(Channels.Alpha, EvaluateOperator.Divide, 4);
 												}
 												image.Write(tempDesDir);
@@ -2807,7 +2807,7 @@ namespace HEICConverter
 												// Open watermark file and change its opacity
 												using (MagickImage image1 = new MagickImage(WaterMarkFileName1))
 												{
-													image.Composite(image1, image.Width / 2 - image1.Width / 2, image.Height / 2 - image1.Height / 2, CompositeOperator.Over);
+													image.Composite(image1, (int)image.Width / 2 - (int)image1.Width / 2, (int)image.Height / 2 - (int)image1.Height / 2, CompositeOperator.Over);
 													image1.Evaluate(Channels.Alpha, EvaluateOperator.Divide, 4);
 												}
 												image.Write(tempDesDir);
@@ -3136,7 +3136,7 @@ namespace HEICConverter
 												// Open watermark file and change its opacity
 												using (MagickImage image1 = new MagickImage(WaterMarkFileName1))
 												{
-													image.Composite(image1, image.Width / 2 - image1.Width / 2, image.Height / 2 - image1.Height / 2, CompositeOperator.Over);
+													image.Composite(image1, (int)image.Width / 2 - (int)image1.Width / 2, (int)image.Height / 2 - (int)image1.Height / 2, CompositeOperator.Over);
 													image1.Evaluate(Channels.Alpha, EvaluateOperator.Divide, 4);
 												}
 												image.Write(SourceHTMLFilePath1);
@@ -3424,7 +3424,7 @@ namespace HEICConverter
 												// Open watermark file and change its opacity
 												using (MagickImage image1 = new MagickImage(WaterMarkFileName1))
 												{
-													image.Composite(image1, image.Width / 2 - image1.Width / 2, image.Height / 2 - image1.Height / 2, CompositeOperator.Over);
+													image.Composite(image1, (int)image.Width / 2 - (int)image1.Width / 2, (int)image.Height / 2 - (int)image1.Height / 2, CompositeOperator.Over);
 													image1.Evaluate(Channels.Alpha, EvaluateOperator.Divide, 4);
 												}
 												image.Write(SourceHTMLFilePath1);
@@ -3714,7 +3714,7 @@ namespace HEICConverter
 												// Open watermark file and change its opacity
 												using (MagickImage image1 = new MagickImage(WaterMarkFileName1))
 												{
-													image.Composite(image1, image.Width / 2 - image1.Width / 2, image.Height / 2 - image1.Height / 2, CompositeOperator.Over);
+													image.Composite(image1, (int)image.Width / 2 - (int)image1.Width / 2, (int)image.Height / 2 - (int)image1.Height / 2, CompositeOperator.Over);
 													image1.Evaluate(Channels.Alpha, EvaluateOperator.Divide, 4);
 												}
 												image.Write(SourceHTMLFilePath1);
@@ -3949,7 +3949,7 @@ namespace HEICConverter
 												// Open watermark file and change its opacity
 												using (MagickImage image1 = new MagickImage(WaterMarkFileName1))
 												{
-													image.Composite(image1, image.Width / 2 - image1.Width / 2, image.Height / 2 - image1.Height / 2, CompositeOperator.Over);
+													image.Composite(image1, (int)image.Width / 2 - (int)image1.Width / 2, (int)image.Height / 2 - (int)image1.Height / 2, CompositeOperator.Over);
 													image1.Evaluate(Channels.Alpha, EvaluateOperator.Divide, 4);
 												}
 												image.Write(tempDesDir);
