@@ -1734,7 +1734,7 @@ namespace HEICConverter
 					//get destination path
 					string temp1 = strDestFilePath;
 
-					int macOScode = int.Parse(Environment.OSVersion.ToString().Substring(5, 2));
+					int macOScode = Environment.OSVersion.Version.Major;
 					foreach (var o in inputListFin)
 					{
 						try

@@ -218,7 +218,13 @@ namespace AppKit
 
 		/// <summary>No reuse queue: a delegate always makes a new view.</summary>
 		public NSView MakeView(string identifier, NSObject owner) => null;
-		public void ReloadData() { }
+		/// <summary>Keeps the selected rows that are still there.</summary>
+		public void ReloadData()
+		{
+			nint count = DataSource?.GetRowCount(this) ?? 0;
+			SelectedRows = new NSIndexSet(SelectedRows.Select(i => (int)i).Where(i => i < count));
+		}
+
 		public void ScrollRowToVisible(nint row) { }
 	}
 
