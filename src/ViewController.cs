@@ -669,7 +669,7 @@ namespace HEICConverter
 								}
 
 
-								Node nSearch = nodeTree;
+								Node nSearch = nCurParent1;
 								int found = 0;
 
 								int rCode = FindNode(ref nSearch, strTemp, strFileName, ref found);
@@ -689,6 +689,7 @@ namespace HEICConverter
 								{
 									ParentNodeInDir2 = Level1ParentID;
 									nChiled = nSearch;
+									nCurParent = nSearch;
 									for (var i = found; i < cA.Length - 1; i++)
 									{
 										nCurParent = new Node(cA[i], cA[i], " ", RootParentID, ParentNodeInDir2, 1, 0);
@@ -1096,20 +1097,14 @@ namespace HEICConverter
 					return null;
 				}
 
-				if (node.Name == folder)
-				{
-					found = 1;
-					return node;
-				}
-
 				if (node.HasChildren)
 				{
 					foreach (Node n in node.leaf)
 					{
-						Node pResult = searchFolder(n, folder, ref found);
-						if (found == 1)
+						if (n.Name == folder)
 						{
-							return pResult;
+							found = 1;
+							return n;
 						}
 
 					}
