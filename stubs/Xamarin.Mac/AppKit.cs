@@ -25,11 +25,9 @@ namespace AppKit
 
 	public class NSImage : NSObject
 	{
-		public string Name { get; private set; }
-
 		/// <summary>An image file of the app's resources (the current folder), or null.</summary>
-		public static NSImage ImageNamed(string name) => File.Exists(name) ? new NSImage { Name = name } : null;
-		public static NSImage ImageNamed(NSImageName name) => new NSImage { Name = name.ToString() };
+		public static NSImage ImageNamed(string name) => File.Exists(name) ? new NSImage() : null;
+		public static NSImage ImageNamed(NSImageName name) => new NSImage();
 	}
 
 	public class NSCell : NSObject
@@ -149,9 +147,8 @@ namespace AppKit
 	public class NSProgressIndicator : NSView
 	{
 		public double DoubleValue { get; set; }
-		public bool Animating { get; private set; }
-		public void StartAnimation(NSObject sender) { Animating = true; }
-		public void StopAnimation(NSObject sender) { Animating = false; }
+		public void StartAnimation(NSObject sender) { }
+		public void StopAnimation(NSObject sender) { }
 	}
 
 	public class NSImageView : NSControl
@@ -271,14 +268,12 @@ namespace AppKit
 
 	public class NSStoryboardSegue : NSObject
 	{
-		public NSStoryboardSegue(string identifier, NSObject source, NSObject destination)
+		public NSStoryboardSegue(string identifier, NSObject destination)
 		{
 			Identifier = identifier;
-			SourceController = source;
 			DestinationController = destination;
 		}
 		public string Identifier { get; }
-		public NSObject SourceController { get; }
 		public NSObject DestinationController { get; }
 	}
 
