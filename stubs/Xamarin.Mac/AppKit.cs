@@ -15,7 +15,7 @@ namespace AppKit
 	public enum NSImageName { Caution, StatusAvailable }
 	public enum NSWindowButton { CloseButton, MiniaturizeButton, ZoomButton }
 	public enum NSCellStateValue { Mixed = -1, Off = 0, On = 1 }
-	public enum NSButtonType { MomentaryLight = 0, Switch = 3 }
+	public enum NSButtonType { Switch = 3 }
 	public enum NSLineBreakMode { TruncatingTail = 4 }
 
 	public class NSColor : NSObject
@@ -110,8 +110,7 @@ namespace AppKit
 		public string Title { get; set; } = "";
 		public NSCellStateValue State { get; set; }
 		public bool AllowsMixedState { get; set; }
-		public NSButtonType ButtonType { get; private set; }
-		public void SetButtonType(NSButtonType type) { ButtonType = type; }
+		public void SetButtonType(NSButtonType type) { }
 	}
 
 	public class NSMenuItem : NSObject
