@@ -804,7 +804,7 @@ namespace HEICConverter
 								nChiled2.Parent = nCurParent;
 								nCurParent.NodeList.Add(nChiled2);
 
-								BeginInvokeOnMainThread(() =>
+								InvokeOnMainThread(() =>
 								{
 									RefreshTab2();
 								});
@@ -881,7 +881,7 @@ namespace HEICConverter
 								inputOSTFilesList.Add(o);
 								inputListFinRoot.Add(o);
 
-								BeginInvokeOnMainThread(() =>
+								InvokeOnMainThread(() =>
 								{
 									RefreshTab2();
 								});

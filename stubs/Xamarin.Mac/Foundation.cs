@@ -39,6 +39,12 @@ namespace Foundation
 			AppKit.NSApplication.MainLoop.Post(_ => action(), null);
 		}
 
+		/// <summary>Runs the action on the main loop and waits until it has run.</summary>
+		public void InvokeOnMainThread(Action action)
+		{
+			AppKit.NSApplication.MainLoop.Send(_ => action(), null);
+		}
+
 		public void Dispose() { }
 	}
 

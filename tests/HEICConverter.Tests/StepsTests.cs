@@ -97,6 +97,22 @@ public class StepsTests
 	}
 
 	[Fact]
+	public void ScanOfManyAddedFilesRefreshesTheTreeWithNoClash()
+	{
+		var app = new App();
+		string folder = app.Folder("in/many");
+		string[] files = Enumerable.Range(0, 3000).Select(i => Path.Combine(folder, $"f{i}.jpg")).ToArray();
+		foreach (string file in files)
+			File.WriteAllText(file, "x");
+
+		string output = app.Run(new[] { "click Add Files" }.Concat(files).Concat(new[] { "", "click Next", "wait", "show", "quit" }).ToArray());
+
+		Assert.Contains($"3000:   [x] {files[2999]}\n", output);
+		string errors = Path.Combine(app.LogFolder, "JFIFConverterErrorLog.txt");
+		Assert.False(File.Exists(errors) && File.ReadAllText(errors).Contains("RefreshTab2"));
+	}
+
+	[Fact]
 	public void TicksPassOnOnlyTheTickedFiles()
 	{
 		var app = new App();
