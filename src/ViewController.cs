@@ -674,7 +674,7 @@ namespace HEICConverter
 
 								int rCode = FindNode(ref nSearch, strTemp, strFileName, ref found);
 
-								Node nCurParent = nChiled;
+								Node nCurParent = nCurParent1;
 
 								String[] cA = null;
 								cA = getSubDirInfo(strTemp, strFileName);
@@ -767,7 +767,7 @@ namespace HEICConverter
 								iPos1 = strTemp.LastIndexOf("/", StringComparison.CurrentCulture);
 								if (iPos1 == strTemp.Length - 1)
 								{
-									strTemp2 = strTemp.Remove(iPos - 1);
+									strTemp2 = strTemp.Remove(iPos1);
 									iPos1 = strTemp2.LastIndexOf("/", StringComparison.CurrentCulture);
 								}
 								if (iPos1 != -1)
