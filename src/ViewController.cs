@@ -419,7 +419,7 @@ namespace HEICConverter
 				}
 				else
 				{
-					if (inputList.Find(x => x.Contains(fileName)) == null)
+					if (inputList.Find(x => x == fileName) == null)
 					{
 
 						bFlag = false;
