@@ -1225,13 +1225,16 @@ namespace HEICConverter
 			try
 			{
 				Tab4DataSourceObj.Tab4TableList.Clear();
-				for (int Ctr = 0; Ctr < iFileCountForDispaly; Ctr++)
+				lock (ExportedStatusList)
 				{
-					if ((inputListFin.Count >= (Ctr + 1)) && (FileConversionFlag.Count >= (Ctr + 1)) && (ExportedStatusList.Count >= (Ctr + 1)))
+					for (int Ctr = 0; Ctr < iFileCountForDispaly; Ctr++)
 					{
-						inputOSTFilesList[Ctr].Remove(0, 1);
+						if ((inputListFin.Count >= (Ctr + 1)) && (FileConversionFlag.Count >= (Ctr + 1)) && (ExportedStatusList.Count >= (Ctr + 1)))
+						{
+							inputOSTFilesList[Ctr].Remove(0, 1);
 
-						Tab4DataSourceObj.Tab4TableList.Add(new Tab4Table(inputListFin[Ctr], (FileConversionFlag[Ctr]).ToString(), ExportedStatusList[Ctr]));
+							Tab4DataSourceObj.Tab4TableList.Add(new Tab4Table(inputListFin[Ctr], (FileConversionFlag[Ctr]).ToString(), ExportedStatusList[Ctr]));
+						}
 					}
 				}
 
@@ -1721,7 +1724,7 @@ namespace HEICConverter
 						return;
 					}
 
-					ProgressValue = 100 / inputListFin.Count;
+					ProgressValue = 100.0 / inputListFin.Count;
 
 					iTotFilesConverted = 0;
 					DateTime tttttempTime = DateTime.Now;
@@ -1751,7 +1754,10 @@ namespace HEICConverter
 
 							strDestFilePath = temp1;
 							iFileCountForDispaly = iFileCountForDispaly + 1;
-							ExportedStatusList.Insert(iFileCount, "in progress");
+							lock (ExportedStatusList)
+							{
+								ExportedStatusList.Insert(iFileCount, "in progress");
+							}
 
 							//  update UI
 							Tab4FilesCountStatusUpdateStr = iFileCountForDispaly.ToString();
@@ -1789,7 +1795,10 @@ namespace HEICConverter
 							}
 							if (!Directory.Exists(SubDirPath))
 							{
-								FileConversionFlag.Insert(kk, "No");
+								lock (ExportedStatusList)
+								{
+									FileConversionFlag.Insert(kk, "No");
+								}
 								iFileCount += 1;
 								kk++;
 								continue;
@@ -1816,7 +1825,10 @@ namespace HEICConverter
 								{
 									UpdateExportStatus();
 								});
-								FileConversionFlag.Insert(kk, " ");
+								lock (ExportedStatusList)
+								{
+									FileConversionFlag.Insert(kk, " ");
+								}
 								if (iExportType == 0)
 								{
 									string tempFolder2 = "";
