@@ -34,13 +34,15 @@ namespace HEICConverter
             try
             {
                 ProdNameLabelText.StringValue =Constants.PRODUCTNAMEFORIMAGE1;
-                View.Window.StandardWindowButton(NSWindowButton.CloseButton).Hidden = true;
 
                 Text1.StringValue = Constants.ABOUTUS_VERSION;
                 Text2.StringValue = Constants.ABOUTUS_COPYRIGHT;
+                View.Window.StandardWindowButton(NSWindowButton.CloseButton).Hidden = true;
             }
-            catch
+            catch (Exception e)
             {
+                string strError = String.Format("{0} exception caught", e);
+                Log.WriteErrorLog(" " + strError + " in AboutUsDlg.ViewWillAppear");
             }
         }
         public override void ViewWillDisappear()
