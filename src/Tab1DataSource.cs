@@ -33,7 +33,7 @@ namespace HEICConverter
 		{
 			try
 			{
-				foreach (var tab1store in Tab1TableList)
+				var tab1store = Tab1TableList[(int)row];
 				{
 					string identifier = tableColumn.Identifier;
 

@@ -26,12 +26,12 @@ namespace HEICConverter
 				{
 					view = new NSTextField(new CoreGraphics.CGRect(0, 0, tableColumn.Width, tableView.RowHeight));
 					view.Identifier = TableIdentifier;
-
-					view.StringValue = thisTab1TableDataSource.Tab1TableList[(int)row].FolderName;
-					view.ToolTip = thisTab1TableDataSource.Tab1TableList[(int)row].FolderName;
-
-					view.Tag = row;
 				}
+
+				view.StringValue = thisTab1TableDataSource.Tab1TableList[(int)row].FolderName;
+				view.ToolTip = thisTab1TableDataSource.Tab1TableList[(int)row].FolderName;
+
+				view.Tag = row;
 
 				return view;
 

@@ -34,41 +34,40 @@ namespace HEICConverter
 					checkBox = new NSButton();
 					checkBox.SetButtonType(NSButtonType.Switch);
 					checkBox.Identifier = "ColumnCheckBox";
-					checkBox.ToolTip = node.FullName;
-					checkBox.StringValue = node.Name;
-					checkBox.Title = node.Name;
-					checkBox.Tag = item.GetHashCode();
+					checkBox.Activated += (object sender, EventArgs e) =>
+					{
+						try
+						{
+							int tag = (int)checkBox.Tag;
+							var node1 = dataSource._thisnode.GetNodeByHashCode(tag);
 
+
+							node1.ChangeState((int)checkBox.State);
+
+
+						}
+						catch (Exception exception)
+						{
+							string strErr = $"{exception} exception caught";
+							Log.WriteErrorLog(" " + strErr + " Tab2ActiveOve");
+							new NSAlert()
+							{
+								AlertStyle = NSAlertStyle.Critical,
+								Icon = NSImage.ImageNamed(NSImageName.Caution),
+								MessageText = strErr
+							}.RunModal();
+
+						}
+
+
+					};
 				}
+				checkBox.ToolTip = node.FullName;
+				checkBox.StringValue = node.Name;
+				checkBox.Title = node.Name;
+				checkBox.Tag = item.GetHashCode();
 
 				checkBox.State = (NSCellStateValue)dataSource._thisnode.GetNodeByHashCode((int)checkBox.Tag).State;
-				checkBox.Activated += (object sender, EventArgs e) =>
-				{
-					try
-					{
-						int tag = (int)checkBox.Tag;
-						var node1 = dataSource._thisnode.GetNodeByHashCode(tag);
-
-
-						node1.ChangeState((int)checkBox.State);
-
-
-					}
-					catch (Exception exception)
-					{
-						string strErr = $"{exception} exception caught";
-						Log.WriteErrorLog(" " + strErr + " Tab2ActiveOve");
-						new NSAlert()
-						{
-							AlertStyle = NSAlertStyle.Critical,
-							Icon = NSImage.ImageNamed(NSImageName.Caution),
-							MessageText = strErr
-						}.RunModal();
-
-					}
-
-
-				};
 
 				return checkBox;
 

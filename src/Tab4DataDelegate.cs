@@ -33,25 +33,25 @@ namespace HEICConverter
 
 						view1 = new NSTextField(new CoreGraphics.CGRect(0, 0, tableColumn.Width, tableView.RowHeight));
 						view1.Identifier = TableIdentifierTab4;
-						string identifier = tableColumn.Identifier;
-
-						if (identifier == "1")
-						{
-
-							view1.StringValue = ThisTab4TableDataSource.Tab4TableList[(int)row].strFilePath;
-						}
-						else if (identifier == "2")
-						{
-							view1.StringValue = ThisTab4TableDataSource.Tab4TableList[(int)row].strFileConvert;
-						}
-						else if (identifier == "3")
-						{
-							view1.StringValue = ThisTab4TableDataSource.Tab4TableList[(int)row].strExportStatus;
-						}
-						view1.ToolTip = ThisTab4TableDataSource.Tab4TableList[(int)row].strFilePath;
-
-						view1.Tag = row;
 					}
+					string identifier = tableColumn.Identifier;
+
+					if (identifier == "1")
+					{
+
+						view1.StringValue = ThisTab4TableDataSource.Tab4TableList[(int)row].strFilePath;
+					}
+					else if (identifier == "2")
+					{
+						view1.StringValue = ThisTab4TableDataSource.Tab4TableList[(int)row].strFileConvert;
+					}
+					else if (identifier == "3")
+					{
+						view1.StringValue = ThisTab4TableDataSource.Tab4TableList[(int)row].strExportStatus;
+					}
+					view1.ToolTip = ThisTab4TableDataSource.Tab4TableList[(int)row].strFilePath;
+
+					view1.Tag = row;
 
 					return view1;
 

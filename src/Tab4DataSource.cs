@@ -36,7 +36,7 @@ namespace HEICConverter
 			{
 				try
 				{
-					foreach (var tab1store in Tab4TableList)
+					var tab1store = Tab4TableList[(int)row];
 					{
 						string identifier = tableColumn.Identifier;
 
