@@ -683,7 +683,6 @@ namespace HEICConverter
 								{
 									return 1;
 								}
-								int rt = cA.Length;
 
 								if (rCode == 1)
 								{
@@ -762,7 +761,6 @@ namespace HEICConverter
 								strTemp1 = "";
 								mainFolder1 = "";
 
-								int iPos2 = (int)strFileName.Length;
 								String strTemp2 = strTemp;
 								iPos1 = strTemp.LastIndexOf("/", StringComparison.CurrentCulture);
 								if (iPos1 == strTemp.Length - 1)
@@ -772,17 +770,14 @@ namespace HEICConverter
 								}
 								if (iPos1 != -1)
 								{
-									iPos2 = strTemp2.Length;
 									mainFolder1 = strTemp2.Substring(iPos1 + 1);
 								}
 
 								iPos1 = strFileName.LastIndexOf("/", StringComparison.CurrentCulture);
-								iPos2 = (int)strFileName.Length;
 								if (iPos1 != -1)
 								{
 									strTemp1 = strFileName.Substring(0, iPos1);
 									iPos1 = strTemp1.LastIndexOf(mainFolder1, StringComparison.CurrentCulture);
-									iPos2 = (int)strTemp1.Length;
 									strTemp1 = strTemp1.Substring(iPos1);
 								}
 								Node nChiled2 = new Node(new FileInfo(strFileName).Name, strFileName, strTemp1, RootParentID, ParentNodeInDir2, 2, 0);
@@ -838,18 +833,13 @@ namespace HEICConverter
 							{
 								iTotFoldersCountInOST = 1;
 								string strTemp;
-								String mainFolder;
 								int iPos;
 								strTemp = "";
-								mainFolder = "";
-								int iPos2 = (int)o.Length;
 								iPos = o.LastIndexOf("/", StringComparison.CurrentCulture);
-								iPos2 = (int)o.Length;
 								if (iPos != -1)
 								{
 									strTemp = o.Substring(0, iPos);
 									iPos = strTemp.LastIndexOf("/", StringComparison.CurrentCulture);
-									iPos2 = (int)strTemp.Length;
 									if (iPos != -1)
 									{
 										strTemp = strTemp.Substring(iPos + 1);
@@ -1187,7 +1177,6 @@ namespace HEICConverter
 			string strTemp = "";
 			while (true)
 			{
-				int pos = strFullName.Length;
 				int pos1 = strFullName.LastIndexOf('/');
 				string strFin = strFullName.Substring(pos1 + 1);
 				if (!strFin.EndsWith(".mbox", StringComparison.Ordinal))
@@ -1727,8 +1716,6 @@ namespace HEICConverter
 					ProgressValue = 100.0 / inputListFin.Count;
 
 					iTotFilesConverted = 0;
-					DateTime tttttempTime = DateTime.Now;
-					string[] formats = tttttempTime.GetDateTimeFormats();
 					//get destination path
 					string temp1 = strDestFilePath;
 
@@ -1737,8 +1724,6 @@ namespace HEICConverter
 					{
 						try
 						{
-							String STempForO = o;
-
 							if (StopFlag)
 								break;
 
@@ -1775,8 +1760,6 @@ namespace HEICConverter
 							string aFileName1 = fileInfoForeFileName.Name;
 							string extension1 = fileInfoForeFileName.Extension;
 							string fileNameNoExtension = aFileName1.Remove(aFileName1.Length - extension1.Length, extension1.Length);
-							string strExportSpecificDesPath = "";
-							string tempVar = formats[15];
 							string outputFilePath = "";
 							string SubDirPath = "";
 
@@ -4617,8 +4600,7 @@ namespace HEICConverter
 					StopFlag = false;
 
 
-					DateTime tttttempTime = DateTime.Now;
-					string[] formats = tttttempTime.GetDateTimeFormats();
+					string[] formats = DateTime.Now.GetDateTimeFormats();
 					strDestFilePath = strDestFilePathTab3 + "/" + formats[15];
 
 					try
