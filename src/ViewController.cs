@@ -1222,7 +1222,7 @@ namespace HEICConverter
 						{
 							inputOSTFilesList[Ctr].Remove(0, 1);
 
-							Tab4DataSourceObj.Tab4TableList.Add(new Tab4Table(inputListFin[Ctr], (FileConversionFlag[Ctr]).ToString(), ExportedStatusList[Ctr]));
+							Tab4DataSourceObj.Tab4TableList.Add(new Tab4Table(inputListFin[Ctr], FileConversionFlag[Ctr], ExportedStatusList[Ctr]));
 						}
 					}
 				}

@@ -26,24 +26,24 @@ namespace HEICConverter
             {
                 if (item == null)
                 {
-                    count = (nint)1;
+                    count = 1;
                 }
                 else
                 {
                     var tmpitem = item as Node;
                     if (tmpitem != null)
                     {
-                        count = (nint)tmpitem.NodeList.Count;
+                        count = tmpitem.NodeList.Count;
                     }
                     else
-                        count = (nint)0;
+                        count = 0;
                 }
             }
             catch (Exception ex)
             {
                 string strError = String.Format("{0} exception caught", ex);
                 Log.WriteErrorLog(" " + strError + " in T2TDS.GetChildrenCount");
-                count = (nint)0;
+                count = 0;
             }
             return count;
         }
@@ -92,7 +92,7 @@ namespace HEICConverter
                         retval = (NSString)tmpitem.Name;
                     }
                     else
-                        retval = (NSString)new NSString();
+                        retval = new NSString();
                 }
             }
             catch (Exception ex)

@@ -155,7 +155,6 @@ namespace HEICConverter
                 {
                     checkbox.Activated += (sender, e) =>
                     {
-                        NSButton cb = (NSButton)sender;
                         if (NodeObj.State == 1)
                         {
                             NodeObj.State = 2;
@@ -222,13 +221,13 @@ namespace HEICConverter
         {
             try
             {
-                switch ((int)checkbox.State)
+                switch (checkbox.State)
                 {
-                    case 0:
+                    case NSCellStateValue.Off:
                         return 1;
-                    case -1:
+                    case NSCellStateValue.Mixed:
                         return 3;
-                    case 1:
+                    case NSCellStateValue.On:
                         return 2;
                     default:
                         return 1;
@@ -281,7 +280,7 @@ namespace HEICConverter
             try
             {
                 FileStream objFilestream = new FileStream(string.Format("{0}{1}", Environment.GetFolderPath(Environment.SpecialFolder.Desktop), "/DirInfo.txt"), FileMode.Append, FileAccess.Write);
-                StreamWriter objStreamWriter = new StreamWriter((Stream)objFilestream);
+                StreamWriter objStreamWriter = new StreamWriter(objFilestream);
                 objStreamWriter.WriteLine(strMessage);
                 objStreamWriter.Close();
                 objFilestream.Close();
