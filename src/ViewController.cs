@@ -1838,10 +1838,10 @@ namespace HEICConverter
 											}
 											var fileInfo = new FileInfo(tempOut);
 
-											string op10 = tempFolder2 + "/" + fileInfo.Name;
+											string tempCopyPath = tempFolder2 + "/" + fileInfo.Name;
 											try
 											{
-												File.Copy(tempOut, op10, true);
+												File.Copy(tempOut, tempCopyPath, true);
 											}
 											catch (Exception exception)
 											{
@@ -1850,7 +1850,7 @@ namespace HEICConverter
 
 											}
 
-											if (!File.Exists(op10))
+											if (!File.Exists(tempCopyPath))
 											{
 												FileConversionFlag[iFileCount] = "No";
 												ExportedStatusList[iFileCount] = "Failed";
@@ -1859,7 +1859,7 @@ namespace HEICConverter
 												continue;
 											}
 
-											string strArgs = QuoteArgument(op10);
+											string strArgs = QuoteArgument(tempCopyPath);
 
 											if (strProductType == "1")
 											{
@@ -2026,10 +2026,10 @@ namespace HEICConverter
 
 											var fileInfo = new FileInfo(tempOut);
 
-											string op10 = tempFolder2 + "/" + fileInfo.Name;
+											string tempCopyPath = tempFolder2 + "/" + fileInfo.Name;
 											try
 											{
-												File.Copy(tempOut, op10, true);
+												File.Copy(tempOut, tempCopyPath, true);
 											}
 											catch (Exception exception)
 											{
@@ -2037,7 +2037,7 @@ namespace HEICConverter
 												Log.WriteErrorLog(" " + strExpString + " in VC.Thread0602");
 
 											}
-											if (!File.Exists(op10))
+											if (!File.Exists(tempCopyPath))
 											{
 												FileConversionFlag[iFileCount] = "No";
 												ExportedStatusList[iFileCount] = "Failed";
@@ -2046,7 +2046,7 @@ namespace HEICConverter
 												continue;
 											}
 
-											string strArgs = QuoteArgument(op10);
+											string strArgs = QuoteArgument(tempCopyPath);
 
 											if (strProductType == "1")
 											{
@@ -2212,11 +2212,11 @@ namespace HEICConverter
 
 											var fileInfo = new FileInfo(tempOut);
 
-											string op10 = tempFolder2 + "/" + fileInfo.Name;
+											string tempCopyPath = tempFolder2 + "/" + fileInfo.Name;
 
 											try
 											{
-												File.Copy(tempOut, op10, true);
+												File.Copy(tempOut, tempCopyPath, true);
 											}
 											catch (Exception exception)
 											{
@@ -2225,7 +2225,7 @@ namespace HEICConverter
 
 											}
 
-											if (!File.Exists(op10))
+											if (!File.Exists(tempCopyPath))
 											{
 												FileConversionFlag[iFileCount] = "No";
 												ExportedStatusList[iFileCount] = "Failed";
@@ -2235,7 +2235,7 @@ namespace HEICConverter
 											}
 
 
-											string strArgs = QuoteArgument(op10);
+											string strArgs = QuoteArgument(tempCopyPath);
 
 											if (strProductType == "1")
 											{
@@ -2404,18 +2404,18 @@ namespace HEICConverter
 
 											var fileInfo = new FileInfo(tempOut);
 
-											string op10 = tempFolder2 + "/" + fileInfo.Name;
+											string tempCopyPath = tempFolder2 + "/" + fileInfo.Name;
 
 											try
 											{
-												File.Copy(tempOut, op10, true);
+												File.Copy(tempOut, tempCopyPath, true);
 											}
 											catch (Exception exception)
 											{
 												strExpString = $"{exception} exception caught";
 												Log.WriteErrorLog(" " + strExpString + " in VC.Thread1202");
 											}
-											if (!File.Exists(op10))
+											if (!File.Exists(tempCopyPath))
 											{
 												FileConversionFlag[iFileCount] = "No";
 												ExportedStatusList[iFileCount] = "Failed";
@@ -2424,7 +2424,7 @@ namespace HEICConverter
 												continue;
 											}
 
-											string strArgs = QuoteArgument(op10);
+											string strArgs = QuoteArgument(tempCopyPath);
 
 											if (strProductType == "1")
 											{
@@ -2592,11 +2592,11 @@ namespace HEICConverter
 
 											var fileInfo = new FileInfo(tempOut);
 
-											string op10 = tempFolder2 + "/" + fileInfo.Name;
+											string tempCopyPath = tempFolder2 + "/" + fileInfo.Name;
 
 											try
 											{
-												File.Copy(tempOut, op10, true);
+												File.Copy(tempOut, tempCopyPath, true);
 											}
 											catch (Exception exception)
 											{
@@ -2605,7 +2605,7 @@ namespace HEICConverter
 
 											}
 
-											if (!File.Exists(op10))
+											if (!File.Exists(tempCopyPath))
 											{
 												FileConversionFlag[iFileCount] = "No";
 												ExportedStatusList[iFileCount] = "Failed";
@@ -2614,7 +2614,7 @@ namespace HEICConverter
 												continue;
 											}
 
-											string strArgs = QuoteArgument(op10);
+											string strArgs = QuoteArgument(tempCopyPath);
 
 											if (strProductType == "1")
 											{
@@ -2762,9 +2762,9 @@ namespace HEICConverter
 									string tempFolder2 = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
 									tempFolder2 = tempFolder2 + "/TalsaTix/JFIFConverter/temp";
 									string tempDesDir = "";
-									var op11 = tempOut;
+									var pdfImagePath = tempOut;
 									var fileInfo = new FileInfo(tempOut);
-									string op10 = tempFolder2 + "/" + fileInfo.Name;
+									string tempCopyPath = tempFolder2 + "/" + fileInfo.Name;
 									try
 									{
 										Directory.CreateDirectory(tempFolder2);
@@ -2802,7 +2802,7 @@ namespace HEICConverter
 												}
 												image.Write(tempDesDir);
 
-												op11 = tempDesDir;
+												pdfImagePath = tempDesDir;
 											}
 										}
 										catch (Exception exception)
@@ -2841,11 +2841,11 @@ namespace HEICConverter
 											strArgs = strArgs + QuoteArgument(tempFolder2);
 											strArgs = strArgs + " ";
 
-											strArgs = strArgs + QuoteArgument(op10);
+											strArgs = strArgs + QuoteArgument(tempCopyPath);
 
 											try
 											{
-												File.Copy(tempOut, op10, true);
+												File.Copy(tempOut, tempCopyPath, true);
 											}
 											catch (Exception exception)
 											{
@@ -2855,7 +2855,7 @@ namespace HEICConverter
 											}
 
 
-											if (!File.Exists(op10))
+											if (!File.Exists(tempCopyPath))
 											{
 												FileConversionFlag[iFileCount] = "No";
 												ExportedStatusList[iFileCount] = "Failed";
@@ -2907,7 +2907,7 @@ namespace HEICConverter
 										else
 										{
 											MagickNET.SetTempDirectory(tempFolder2);
-											using (MagickImage image = new MagickImage(op11))
+											using (MagickImage image = new MagickImage(pdfImagePath))
 											{
 												image.Write(outputFilePath, MagickFormat.Pdf);
 											}
@@ -2948,7 +2948,6 @@ namespace HEICConverter
 								}
 								if (iExportType == 6)
 								{
-									string op10 = tempOut;
 									string tempFolder2 = "";
 									String SourceHTMLFilePath = "";
 									String SourceHTMLFilePath1 = "";
@@ -3008,7 +3007,7 @@ namespace HEICConverter
 
 											var fileInfoTemp = new FileInfo(o);
 
-											string op20 = tempFolder2 + "/" + fileInfoTemp.Name;
+											string tempCopyPath = tempFolder2 + "/" + fileInfoTemp.Name;
 
 											try
 											{
@@ -3023,7 +3022,7 @@ namespace HEICConverter
 
 											try
 											{
-												File.Copy(tempOut, op20, true);
+												File.Copy(tempOut, tempCopyPath, true);
 											}
 											catch (Exception exception)
 											{
@@ -3031,7 +3030,7 @@ namespace HEICConverter
 												Log.WriteErrorLog(" " + strExpString + " in VC.Thread2204");
 
 											}
-											if (!File.Exists(op20))
+											if (!File.Exists(tempCopyPath))
 											{
 												FileConversionFlag[iFileCount] = "No";
 												ExportedStatusList[iFileCount] = "Failed";
@@ -3040,7 +3039,7 @@ namespace HEICConverter
 												continue;
 											}
 
-											string strArgs = QuoteArgument(op20);
+											string strArgs = QuoteArgument(tempCopyPath);
 
 											if (strProductType == "1")
 											{
@@ -3087,7 +3086,7 @@ namespace HEICConverter
 										}
 										else
 										{
-											using (MagickImage image = new MagickImage(op10))
+											using (MagickImage image = new MagickImage(tempOut))
 											{
 												image.Write(SourceHTMLFilePath, MagickFormat.Png);
 												width = (int)image.Width;
@@ -3235,7 +3234,6 @@ namespace HEICConverter
 
 								if (iExportType == 7)
 								{
-									string op10 = tempOut;
 									string tempFolder2 = "";
 									String SourceHTMLFilePath = "";
 									String SourceHTMLFilePath1 = "";
@@ -3295,7 +3293,7 @@ namespace HEICConverter
 
 											var fileInfoTemp = new FileInfo(o);
 
-											string op20 = tempFolder2 + "/" + fileInfoTemp.Name;
+											string tempCopyPath = tempFolder2 + "/" + fileInfoTemp.Name;
 
 											try
 											{
@@ -3310,7 +3308,7 @@ namespace HEICConverter
 
 											try
 											{
-												File.Copy(tempOut, op20, true);
+												File.Copy(tempOut, tempCopyPath, true);
 											}
 											catch (Exception exception)
 											{
@@ -3318,7 +3316,7 @@ namespace HEICConverter
 												Log.WriteErrorLog(" " + strExpString + " in VC.Thread2704");
 
 											}
-											if (!File.Exists(op20))
+											if (!File.Exists(tempCopyPath))
 											{
 												FileConversionFlag[iFileCount] = "No";
 												ExportedStatusList[iFileCount] = "Failed";
@@ -3327,7 +3325,7 @@ namespace HEICConverter
 												continue;
 											}
 
-											string strArgs = QuoteArgument(op20);
+											string strArgs = QuoteArgument(tempCopyPath);
 
 											if (strProductType == "1")
 											{
@@ -3374,7 +3372,7 @@ namespace HEICConverter
 										}
 										else
 										{
-											using (MagickImage image = new MagickImage(op10))
+											using (MagickImage image = new MagickImage(tempOut))
 											{
 												image.Write(SourceHTMLFilePath, MagickFormat.Png);
 												width = (int)image.Width;
@@ -3526,7 +3524,6 @@ namespace HEICConverter
 
 								if (iExportType == 9)
 								{
-									string op10 = tempOut;
 									String SourceHTMLFilePath = "";
 									String SourceHTMLFilePath1 = "";
 									String HTMLFilePath = "";
@@ -3585,7 +3582,7 @@ namespace HEICConverter
 
 											var fileInfoTemp = new FileInfo(o);
 
-											string op20 = tempFolder2 + "/" + fileInfoTemp.Name;
+											string tempCopyPath = tempFolder2 + "/" + fileInfoTemp.Name;
 
 											try
 											{
@@ -3600,7 +3597,7 @@ namespace HEICConverter
 
 											try
 											{
-												File.Copy(tempOut, op20, true);
+												File.Copy(tempOut, tempCopyPath, true);
 											}
 											catch (Exception exception)
 											{
@@ -3608,7 +3605,7 @@ namespace HEICConverter
 												Log.WriteErrorLog(" " + strExpString + " in VC.Thread3802");
 
 											}
-											if (!File.Exists(op20))
+											if (!File.Exists(tempCopyPath))
 											{
 												FileConversionFlag[iFileCount] = "No";
 												ExportedStatusList[iFileCount] = "Failed";
@@ -3617,7 +3614,7 @@ namespace HEICConverter
 												continue;
 											}
 
-											string strArgs = QuoteArgument(op20);
+											string strArgs = QuoteArgument(tempCopyPath);
 
 											if (strProductType == "1")
 											{
@@ -3827,11 +3824,11 @@ namespace HEICConverter
 
 											var fileInfo = new FileInfo(tempOut);
 
-											string op10 = tempFolder2 + "/" + fileInfo.Name;
+											string tempCopyPath = tempFolder2 + "/" + fileInfo.Name;
 
 											try
 											{
-												File.Copy(tempOut, op10, true);
+												File.Copy(tempOut, tempCopyPath, true);
 											}
 											catch (Exception exception)
 											{
@@ -3839,7 +3836,7 @@ namespace HEICConverter
 												Log.WriteErrorLog(" " + strExpString + " in VC.Thread4502");
 
 											}
-											if (!File.Exists(op10))
+											if (!File.Exists(tempCopyPath))
 											{
 												FileConversionFlag[iFileCount] = "No";
 												ExportedStatusList[iFileCount] = "Failed";
@@ -3849,7 +3846,7 @@ namespace HEICConverter
 											}
 
 
-											string strArgs = QuoteArgument(op10);
+											string strArgs = QuoteArgument(tempCopyPath);
 
 											if (strProductType == "1")
 											{
