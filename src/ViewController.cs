@@ -39,7 +39,7 @@ namespace HEICConverter
 		public List<int> TotOtherCountList = new List<int>();
 		public List<string> ExportedStatusList = new List<string>();
 		public List<int> TotXMLFilesInOLMCountList = new List<int>();
-		public List<string> inputOSTFilesList = new List<string>();
+		public List<string> inputImageFilesList = new List<string>();
 		public List<string> inputOLMFilesRootList = new List<string>();
 
 		Tab1TableDataSource Tab1DataSourceObj;
@@ -66,7 +66,7 @@ namespace HEICConverter
 		int Tab2StopFlag;
 		String Tab2StatusUpdateStr;
 		int strTempFolderLen;
-		int iTotFoldersCountInOST;
+		int iTotFoldersCount;
 		String Tab4FileStatusUpdateStr;
 		String Tab4EmailStatusUpdateStr;
 		String Tab4FilesCountStatusUpdateStr;
@@ -323,7 +323,7 @@ namespace HEICConverter
 				Tab2StatusUpdateStr = "";
 				strTempFolder = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
 				strTempFolderLen = strTempFolder.Length;
-				iTotFoldersCountInOST = 0;
+				iTotFoldersCount = 0;
 				Tab4StatusText.StringValue = "";
 				Tab4FileStatusUpdateStr = "";
 
@@ -515,7 +515,7 @@ namespace HEICConverter
 					});
 					BeginInvokeOnMainThread(() =>
 					{
-						Tab2UIStatusUpdatePostOLMScan();
+						Tab2UIStatusUpdatePostScan();
 					});
 
 				}
@@ -531,7 +531,7 @@ namespace HEICConverter
 					});
 					BeginInvokeOnMainThread(() =>
 					{
-						Tab2UIStatusUpdatePostOLMScan();
+						Tab2UIStatusUpdatePostScan();
 					});
 				}
 				else
@@ -546,7 +546,7 @@ namespace HEICConverter
 					});
 					BeginInvokeOnMainThread(() =>
 					{
-						Tab2UIStatusUpdatePostOLMScan();
+						Tab2UIStatusUpdatePostScan();
 					});
 				}
 
@@ -559,7 +559,7 @@ namespace HEICConverter
 				});
 				BeginInvokeOnMainThread(() =>
 				{
-					Tab2UIStatusUpdatePostOLMScan();
+					Tab2UIStatusUpdatePostScan();
 				});
 				string strErr = $"{exception} exception caught";
 				Log.WriteErrorLog(" " + strErr + " in VC.bkThreadTab1Next_DoWork func");
@@ -590,7 +590,7 @@ namespace HEICConverter
 			{
 				nodeTree.NodeList.Clear();
 				nodeTree.State = 2;
-				inputOSTFilesList.Clear();
+				inputImageFilesList.Clear();
 				inputOLMFilesRootList.Clear();
 				TotXMLFilesInOLMCountList.Clear();
 
@@ -754,7 +754,7 @@ namespace HEICConverter
 								}
 
 								// 2020-04-05 - 7 - Create Tree for the actual selected input file with name and path
-								iTotFoldersCountInOST = 1;
+								iTotFoldersCount = 1;
 								string strTemp1;
 								String mainFolder1;
 								int iPos1;
@@ -794,7 +794,7 @@ namespace HEICConverter
 
 								}
 
-								inputOSTFilesList.Add(strFileName);
+								inputImageFilesList.Add(strFileName);
 								nChiled2.State = 2;
 								nChiled2.Parent = nCurParent;
 								nCurParent.NodeList.Add(nChiled2);
@@ -831,7 +831,7 @@ namespace HEICConverter
 						{
 							if (f2.Length > 0L)
 							{
-								iTotFoldersCountInOST = 1;
+								iTotFoldersCount = 1;
 								string strTemp;
 								int iPos;
 								strTemp = "";
@@ -867,8 +867,8 @@ namespace HEICConverter
 								nodeTree.NodeList.Add(nChiled1);
 
 
-								TotFolderCountList.Add(iTotFoldersCountInOST);
-								inputOSTFilesList.Add(o);
+								TotFolderCountList.Add(iTotFoldersCount);
+								inputImageFilesList.Add(o);
 								inputListFinRoot.Add(o);
 
 								InvokeOnMainThread(() =>
@@ -882,7 +882,7 @@ namespace HEICConverter
 
 				}
 
-				if (inputOSTFilesList.Count == 0)
+				if (inputImageFilesList.Count == 0)
 				{
 					return 2;
 				}
@@ -920,7 +920,7 @@ namespace HEICConverter
 			}
 		}
 
-		public void Tab2UIStatusUpdatePostOLMScan()
+		public void Tab2UIStatusUpdatePostScan()
 		{
 			try
 			{
@@ -938,7 +938,7 @@ namespace HEICConverter
 			catch (Exception exception)
 			{
 				string strErr = $"{exception} exception caught";
-				Log.WriteErrorLog(" " + strErr + " in VC.Tab2UIStatusUpdatePostOLMScan func");
+				Log.WriteErrorLog(" " + strErr + " in VC.Tab2UIStatusUpdatePostScan func");
 
 			}
 		}
@@ -1220,7 +1220,7 @@ namespace HEICConverter
 					{
 						if ((inputListFin.Count >= (Ctr + 1)) && (FileConversionFlag.Count >= (Ctr + 1)) && (ExportedStatusList.Count >= (Ctr + 1)))
 						{
-							inputOSTFilesList[Ctr].Remove(0, 1);
+							inputImageFilesList[Ctr].Remove(0, 1);
 
 							Tab4DataSourceObj.Tab4TableList.Add(new Tab4Table(inputListFin[Ctr], FileConversionFlag[Ctr], ExportedStatusList[Ctr]));
 						}
