@@ -607,7 +607,7 @@ namespace HEICConverter
 					{
 						break;
 					}
-					// 2020-04-06 - 5 - Create Dir Tree for the originally selected input	
+					// Create Dir Tree for the originally selected input	
 					if (o.EndsWith("_D", StringComparison.Ordinal))
 					{
 						int iPos = o.Length;
@@ -753,7 +753,7 @@ namespace HEICConverter
 									}
 								}
 
-								// 2020-04-05 - 7 - Create Tree for the actual selected input file with name and path
+								// Create Tree for the actual selected input file with name and path
 								iTotFoldersCount = 1;
 								string strTemp1;
 								String mainFolder1;
@@ -817,7 +817,7 @@ namespace HEICConverter
 
 					}
 
-					// 2020-04-06 - 7 - Create Tree with only selected input files
+					// Create Tree with only selected input files
 					else
 					{
 						Tab2StatusUpdateStr = o;
