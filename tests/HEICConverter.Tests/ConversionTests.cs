@@ -63,7 +63,10 @@ public class ConversionTests
 
 		app.Run(lines.ToArray());
 
-		string Output(string extension) => Directory.GetFiles(destination, "w." + extension, SearchOption.AllDirectories).Single();
+		// Each export goes to a folder named by the minute, and HTML writes its own w.png beside w.html:
+		// the PNG export's file is the first w.png written.
+		string Output(string extension) => Directory.GetFiles(destination, "w." + extension, SearchOption.AllDirectories)
+			.OrderBy(File.GetLastWriteTimeUtc).First();
 		Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(Output("jpg")).Take(2));
 		Assert.StartsWith("GIF8", Text(Output("gif")));
 		Assert.StartsWith("BM", Text(Output("bmp")));
